@@ -44,7 +44,7 @@ public class ranking : MonoBehaviour
     /// assume at least 11, 4 and 5 entries. It is refreshed only by the full reloads in Start,
     /// ComputarScore and ClearRank, and all drawing reads from it, not from PlayerPrefs.
     /// </summary>
-    public ClasseRankings rankings;
+    public ClasseRankings rankings = new ClasseRankings();
 
     /// <summary>
     /// Set in Start from the scene object named Post Game Info when postGameRanking is true.
