@@ -1,8 +1,9 @@
 /*
  * Stand-in for the Unity engine (UnityEngine), the host this code runs in and that no registry
  * serves. It holds only the members the project calls: a scene of named objects with components
- * and children, a PlayerPrefs key store kept in a small file, and Debug.Log on the console. Host,
- * which is not a Unity type, plays the engine's part of building a scene and calling Start.
+ * and children, a PlayerPrefs key store kept in a small file, and Debug.Log on the console's
+ * error stream, apart from what the screen shows. Host, which is not a Unity type, plays the
+ * engine's part of building a scene and calling Start.
  */
 using System;
 using System.Collections.Generic;
@@ -100,7 +101,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message) => Console.Error.WriteLine(message);
     }
 
     // Named by a using alias in ranking.cs; nothing of it is called.
